@@ -15,7 +15,7 @@ namespace Resolver
 {
     public class AFXVSurrResolver : IDeviceFeatureResolver<DolbySpeaker>, IDisposable
     {
-        private int fd;
+        private int id;
 
         //internal functions single point of interaction (accesses module internal)
         private void callbackInit()
@@ -82,8 +82,8 @@ namespace Resolver
         }
         public virtual int Id
         {
-            get { return fd; }
-            set { fd = value; }
+            get { return id; }
+            set { id = value; }
         }
         public IAudioVolumeCallback m_pIWsCb;
 
