@@ -64,9 +64,9 @@ namespace Resolver
             unsafe
             {
                 // The device pointer handed to Feature_AddDevice is valid only within this block.
-                using (var CDeviceInst32 = new CDeviceInstM(args.Device))
+                using (var device = new CDeviceInstM(args.Device))
                 {
-                    Module1.Feature_AddDevice((sDeviceInst*)CDeviceInst32.DeviceInst());
+                    Module1.Feature_AddDevice((sDeviceInst*)device.DeviceInst());
                 }
             }
         }
@@ -74,9 +74,9 @@ namespace Resolver
         {
             unsafe
             {
-                using (var CDeviceInst32 = new CDeviceInstM(args.Device))
+                using (var device = new CDeviceInstM(args.Device))
                 {
-                    Module1.Feature_RemoveDevice((sDeviceInst*)CDeviceInst32.DeviceInst());
+                    Module1.Feature_RemoveDevice((sDeviceInst*)device.DeviceInst());
                 }
             }
         }
