@@ -47,11 +47,11 @@ namespace Resolver
                     // State 0 disables the effect; any other value enables it.
                     if (pItem.State == 0)
                     {
-                        result = Module1.AudFXVSurr_SetEnabled((sDeviceInst*)device.DeviceInst(), false) == true;
+                        result = Module1.AudFXVSurr_SetEnabled((sDeviceInst*)device.DeviceInst(), false);
                     }
                     else
                     {
-                        result = Module1.AudFXVSurr_SetEnabled((sDeviceInst*)device.DeviceInst(), true) == true;
+                        result = Module1.AudFXVSurr_SetEnabled((sDeviceInst*)device.DeviceInst(), true);
                     }
                 }
             }
@@ -96,7 +96,6 @@ namespace Resolver
     {
         //internal functions single point of interaction (accesses module internal)
         public CAudioEffectsVSurrPackage()
-            : base()
         {
             // Native feature state is set up as soon as the package is constructed, before
             // RegisterServices runs; Dispose(true) tears it down.
